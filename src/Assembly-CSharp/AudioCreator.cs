@@ -1,0 +1,96 @@
+using UnityEngine;
+
+public class AudioCreator : MonoBehaviour
+{
+    public static void CreateSound(GameObject soundPrefab, Vector3 position, AudioClip clip, float volume = 1f, float pitch = 1f, GameObject pinToCreator = null, bool isMusic = false)
+    {
+        GameObject audioSourceObject = null;
+
+        if (pinToCreator == null)
+        {
+            // Создаем звук в указанной позиции, так как он не был присоединен.
+            audioSourceObject = Instantiate(soundPrefab, position, Quaternion.identity);
+        }
+        
+        else if (pinToCreator != null)
+        {
+            // Присоединяем звук к pinToCreator.
+            audioSourceObject = Instantiate(soundPrefab, pinToCreator.transform);
+        }
+
+        // Получаем AudioSource из созданного объекта.
+        AudioSource audioSource = audioSourceObject.GetComponent<AudioSource>();
+
+        if (audioSource != null)
+        {
+            // Назначаем звуковой клип, громкость и высоту тона.
+            audioSource.clip = clip;
+            
+            if (!isMusic)
+                audioSource.volume = volume;
+            if (isMusic)
+                audioSource.volume = volume;
+            
+            if (isMusic)
+                audioSource.loop = true;
+            audioSource.pitch = pitch;
+
+            // Воспроизводим звук.
+            audioSource.Play();
+
+            // Уничтожаем объект после воспроизведения звука.
+            Destroy(audioSourceObject, clip.length);
+        }
+                
+        else
+        {
+            Debug.LogWarning("AudioSource component is missing on the sound prefab!");
+        }
+    }
+    
+    public static void CreateSoundByPath(GameObject soundPrefab, Vector3 position, string soundPath, float volume = 1f, float pitch = 1f, GameObject pinToCreator = null, bool isMusic = false)
+    {
+        GameObject audioSourceObject = null;
+
+        if (pinToCreator == null)
+        {
+            // Создаем звук в указанной позиции, так как он не был присоединен.
+            audioSourceObject = Instantiate(soundPrefab, position, Quaternion.identity);
+        }
+        
+        else if (pinToCreator != null)
+        {
+            // Присоединяем звук к pinToCreator.
+            audioSourceObject = Instantiate(soundPrefab, pinToCreator.transform);
+        }
+
+        // Получаем AudioSource из созданного объекта.
+        AudioSource audioSource = audioSourceObject.GetComponent<AudioSource>();
+
+        if (audioSource != null)
+        {
+            // Назначаем звуковой клип, громкость и высоту тона.
+            audioSource.clip = Resources.Load<AudioClip>(soundPath);
+            
+            if (!isMusic)
+                audioSource.volume = volume;
+            if (isMusic)
+                audioSource.volume = volume;
+            
+            if (isMusic)
+                audioSource.loop = true;
+            audioSource.pitch = pitch;
+
+            // Воспроизводим звук.
+            audioSource.Play();
+
+            // Уничтожаем объект после воспроизведения звука.
+            Destroy(audioSourceObject, audioSource.clip.length);
+        }
+                
+        else
+        {
+            Debug.LogWarning("AudioSource component is missing on the sound prefab!");
+        }
+    }
+}
