@@ -1,7 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
+using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
 
 // Состояние движка и игры статическое: тесты идут по одному
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -13,5 +18,43 @@ public static class Play
     internal static void UseTemporarySaves()
     {
         Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "crazyvhs-tests"));
+    }
+
+    // Новый запуск игры через хост: статика как при старте процесса, файл сохранения или никакого
+    public static string Start(string save = null, string scene = "Menu", bool editor = false, RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
+    {
+        Globals.currentNight = 1;
+        Globals.medals = new List<string>();
+        Globals.storyCompleted = Globals.storyMode = false;
+        Globals.gamescr = null;
+        SaveLoad.isDataLoaded = false;
+        Random.InitState(1);
+        foreach (var file in Directory.GetFiles(Application.persistentDataPath))
+            File.Delete(file);
+        if (save != null)
+            File.WriteAllText(SavePath(editor), save);
+        return Host.Start(scene, editor, platform);
+    }
+
+    public static string SavePath(bool editor = false)
+    {
+        return Path.Combine(Application.persistentDataPath, editor ? "saveDataDev.json" : "saveData.json");
+    }
+
+    // Сохранение обычным JSON
+    public static string Save(int night, bool storyCompleted = false, string medals = "")
+    {
+        return "{\"currentNight\":" + night + ",\"medals\":[" + medals + "],\"storyCompleted\":" + (storyCompleted ? "true" : "false") + "}";
+    }
+
+    // Команды игрока по очереди; возвращает последний экран
+    public static string Do(params string[] commands)
+    {
+        return commands.Select(Host.Do).Last();
+    }
+
+    public static T Get<T>() where T : Object
+    {
+        return Object.FindObjectOfType<T>();
     }
 }
