@@ -18,13 +18,6 @@ public static partial class Host
 
     private static void Assets()
     {
-        Resources.Register("AudioSystem/AudioSource", new GameObject("AudioSource", typeof(AudioSource)));
-        foreach (var medal in new[] { "default_night", "template", "blackout" })
-            Resources.Register("Medals/" + medal, new Sprite { name = medal });
-        wifiOn = new Sprite { name = "wifi_on" };
-        wifiOff = new Sprite { name = "wifi_off" };
-        urpAsset = ScriptableObject.CreateInstance<UniversalRenderPipelineAsset>();
-
         storyNights = Enumerable.Range(1, 5).Select(n => Night("Night " + n)).ToArray();
         var blackout = Night("Blackout");
         blackout.difficulty = "Hard";
@@ -33,6 +26,13 @@ public static partial class Host
         var calm = Night("Calm");
         calm.enable_hard_monsters = false;
         challengeNights = new[] { blackout, calm };
+
+        Resources.Register("AudioSystem/AudioSource", new GameObject("AudioSource", typeof(AudioSource)));
+        foreach (var medal in new[] { "default_night", "template" }.Concat(challengeNights.Select(n => n.medal).Where(m => m != "")))
+            Resources.Register("Medals/" + medal, new Sprite { name = medal });
+        wifiOn = new Sprite { name = "wifi_on" };
+        wifiOff = new Sprite { name = "wifi_off" };
+        urpAsset = ScriptableObject.CreateInstance<UniversalRenderPipelineAsset>();
     }
 
     private static GameScriptable Night(string name)
@@ -151,10 +151,11 @@ public static partial class Host
             if (controller.haveLight)
                 camera.AddComponent<Light>();
             camera.AddComponent<LowResCamera>();
-            pc.selectedCamera ??= camera;
             var shownWith = interactables[i];
             Button("Cam " + (i + 1), laptop, () => pc.ChangeCamera(camera), () => shownWith?.SetActive(true));
         }
+        pc.selectedCamera = Find("Camera 1");
+        pc.selCameraID = 1;
         laptop.SetActive(false);
 
         Button("Mask", null, pc.ToggleMask);

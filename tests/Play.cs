@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
@@ -47,10 +46,38 @@ public static class Play
         return "{\"currentNight\":" + night + ",\"medals\":[" + medals + "],\"storyCompleted\":" + (storyCompleted ? "true" : "false") + "}";
     }
 
+    // Сюжетная ночь 1 с изменёнными настройками
+    public static string Night(Action<GameScriptable> tweak = null)
+    {
+        Start();
+        tweak?.Invoke(Host.storyNights[0]);
+        return Do("click Play");
+    }
+
+    // Что игра написала в лог
+    public static string Log(Action action)
+    {
+        var console = Console.Error;
+        var log = new StringWriter();
+        Console.SetError(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetError(console);
+        }
+        return log.ToString();
+    }
+
     // Команды игрока по очереди; возвращает последний экран
     public static string Do(params string[] commands)
     {
-        return commands.Select(Host.Do).Last();
+        var screen = "";
+        foreach (var command in commands)
+            screen = Host.Do(command);
+        return screen;
     }
 
     public static T Get<T>() where T : Object

@@ -58,7 +58,7 @@ namespace UnityEngine
 
     public enum FilterMode
     {
-        Point, Bilinear, Trilinear
+        Point, Bilinear
     }
 
     public class RenderTexture : Object
