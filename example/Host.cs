@@ -13,24 +13,23 @@ using Object = UnityEngine.Object;
 
 public static partial class Host
 {
-    public const float step = 0.02f;
+    private const float step = 0.02f;
     public static bool quit;
 
     private static readonly HashSet<AudioSource> heard = new HashSet<AudioSource>();
     private static readonly List<string> sounds = new List<string>();
     private static GameObject pointed;
-    private static bool hooked;
+
+    static Host()
+    {
+        SceneManager.sceneLoaded += (loaded, mode) => Build(loaded.name);
+        Application.quitting += () => quit = true;
+    }
 
     public static string Start(string scene = "Menu", bool editor = false, RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
     {
         Application.isEditor = editor;
         Application.platform = platform;
-        if (!hooked)
-        {
-            hooked = true;
-            SceneManager.sceneLoaded += (loaded, mode) => Build(loaded.name);
-            Application.quitting += () => quit = true;
-        }
         quit = false;
         Assets();
         SceneManager.LoadScene(scene);
