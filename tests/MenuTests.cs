@@ -85,15 +85,18 @@ public class MenuTests
         var owner = new GameObject("Owner");
         var clip = AudioClip.Create("beep", 44100, 1, 44100, false);
         AudioCreator.CreateSound(prefab, new Vector3(), clip, 0.5f, 1.1f, owner, true);
-        var source = owner.GetComponentsInChildren<AudioSource>().Single();
-        Assert.True(source.isPlaying && source.loop);
-        Assert.Equal((0.5f, 1.1f), (source.volume, source.pitch));
-        Play.Do("wait 1.1");
-        Assert.Empty(owner.GetComponentsInChildren<AudioSource>());
+        var music = owner.GetComponentsInChildren<AudioSource>().Single();
+        Assert.True(music.isPlaying && music.loop);
+        Assert.Equal((0.5f, 1.1f), (music.volume, music.pitch));
 
+        // Звук с пониженным тоном длится clip.length / pitch
         Resources.Register("Sounds/beep", clip);
-        AudioCreator.CreateSoundByPath(prefab, new Vector3(), "Sounds/beep");
-        Assert.Contains(Object.FindObjectsOfType<AudioSource>(), s => s.clip == clip && s.isPlaying && !s.loop);
+        AudioCreator.CreateSoundByPath(prefab, new Vector3(), "Sounds/beep", 1f, 0.5f);
+        AudioCreator.CreateSound(prefab, new Vector3(), clip, 1f, 0.5f);
+        Play.Do("wait 1.5");
+        Assert.Equal(3, Object.FindObjectsOfType<AudioSource>().Count(s => s.clip == clip && s.isPlaying));
+        Play.Do("wait 0.6");
+        Assert.Equal(new[] { music }, Object.FindObjectsOfType<AudioSource>().Where(s => s.clip == clip));
         Assert.Contains("AudioSource component is missing", Play.Log(() => AudioCreator.CreateSound(owner, new Vector3(), clip)));
     }
 

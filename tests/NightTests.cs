@@ -158,9 +158,13 @@ public class NightTests
         Assert.Equal("shum", Play.Get<PlayerController>().shumAnim.state);
         Assert.NotNull(Host.Find("Fuse"));
         Assert.Null(Host.Find("Generator"));
-        Assert.Contains("No Signal", Play.Do("click Cam 3"));
 
-        var textures = Object.FindObjectsOfType<LowResCamera>().Select(c => c.GetComponent<Camera>().targetTexture).ToArray();
+        // На экран выходит кадр камеры в низком разрешении, у каждой камеры своя текстура
+        var textures = new[] { Graphics.screen, null, null };
+        Assert.Contains("No Signal", Play.Do("click Cam 3"));
+        textures[1] = Graphics.screen;
+        Play.Do("click Cam 1");
+        textures[2] = Graphics.screen;
         Assert.Equal(3, textures.Distinct().Count(t => t.width == 640 && t.height == 360));
         Play.Start();
         Assert.DoesNotContain(textures, t => t.IsCreated());

@@ -38,8 +38,9 @@ public class AudioCreator : MonoBehaviour
             // Воспроизводим звук.
             audioSource.Play();
 
-            // Уничтожаем объект после воспроизведения звука.
-            Destroy(audioSourceObject, clip.length);
+            // Уничтожаем объект после воспроизведения звука (высота тона меняет его длину); музыка играет по кругу.
+            if (!isMusic)
+                Destroy(audioSourceObject, clip.length / Mathf.Abs(pitch));
         }
                 
         else
@@ -84,8 +85,9 @@ public class AudioCreator : MonoBehaviour
             // Воспроизводим звук.
             audioSource.Play();
 
-            // Уничтожаем объект после воспроизведения звука.
-            Destroy(audioSourceObject, audioSource.clip.length);
+            // Уничтожаем объект после воспроизведения звука (высота тона меняет его длину); музыка играет по кругу.
+            if (!isMusic)
+                Destroy(audioSourceObject, audioSource.clip.length / Mathf.Abs(pitch));
         }
                 
         else

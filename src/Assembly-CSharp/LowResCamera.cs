@@ -17,14 +17,12 @@ public class LowResCamera : MonoBehaviour
         // Create a lower resolution render texture
         rt = new RenderTexture(renderWidth, renderHeight, 24);
         rt.filterMode = filterMode;
-        
-        // Assign it as the target texture
-        cam.targetTexture = rt;
     }
 
     void OnRenderImage(RenderTexture src, RenderTexture dest)
     {
-        // Blit the low-res target texture to the final destination
+        // Downscale the camera image into the low-res texture, then blit it to the final destination
+        Graphics.Blit(src, rt);
         Graphics.Blit(rt, dest);
     }
 

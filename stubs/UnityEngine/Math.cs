@@ -56,6 +56,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public static float Abs(float f) => Math.Abs(f);
+
         public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
 
         // Округление половины к чётному, как в Unity

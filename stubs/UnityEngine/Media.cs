@@ -85,8 +85,13 @@ namespace UnityEngine
 
     public static class Graphics
     {
+        // Для тестов: последняя текстура, выведенная на экран
+        public static RenderTexture screen { get; private set; }
+
         public static void Blit(RenderTexture source, RenderTexture dest)
         {
+            if (dest == null)
+                screen = source;
         }
     }
 

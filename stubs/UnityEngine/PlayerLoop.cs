@@ -35,6 +35,12 @@ namespace UnityEngine
                     if (behaviour.started && behaviour.isActiveAndEnabled)
                         Call(behaviour, method);
 
+            // Без рендера: кадр каждой включённой камеры уходит в OnRenderImage её скриптов, а оттуда в её текстуру или на экран (null)
+            foreach (var camera in scene.SelectMany(g => g.components.OfType<Camera>()).Where(c => c.isActiveAndEnabled).ToList())
+                foreach (var behaviour in camera.gameObject.components.OfType<MonoBehaviour>())
+                    if (behaviour.started && behaviour.isActiveAndEnabled)
+                        Call(behaviour, "OnRenderImage", new RenderTexture(1920, 1080, 24), camera.targetTexture);
+
             foreach (var due in destroys.Where(d => d.time <= Time.time).ToList())
             {
                 destroys.Remove(due);
@@ -81,14 +87,14 @@ namespace UnityEngine
             obj.destroyed = true;
         }
 
-        private static void Call(Behaviour target, string name)
+        private static void Call(Behaviour target, string name, params object[] args)
         {
             var key = (target.GetType(), name);
             if (!methods.TryGetValue(key, out var method))
-                methods[key] = method = target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+                methods[key] = method = target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             try
             {
-                method?.Invoke(target, null);
+                method?.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {
