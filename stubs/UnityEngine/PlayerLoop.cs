@@ -15,6 +15,8 @@ namespace UnityEngine
         internal static readonly List<(Object obj, float time)> destroys = new List<(Object, float)>();
         internal static string sceneToLoad;
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        // Без рендера кадр камеры пуст: один на всех
+        private static readonly RenderTexture cameraFrame = new RenderTexture(1920, 1080, 24);
 
         // Один кадр длиной deltaTime; true, если в конце кадра загрузилась сцена
         public static bool Frame(float deltaTime)
@@ -39,7 +41,7 @@ namespace UnityEngine
             foreach (var camera in scene.SelectMany(g => g.components.OfType<Camera>()).Where(c => c.isActiveAndEnabled).ToList())
                 foreach (var behaviour in camera.gameObject.components.OfType<MonoBehaviour>())
                     if (behaviour.started && behaviour.isActiveAndEnabled)
-                        Call(behaviour, "OnRenderImage", new RenderTexture(1920, 1080, 24), camera.targetTexture);
+                        Call(behaviour, "OnRenderImage", cameraFrame, camera.targetTexture);
 
             foreach (var due in destroys.Where(d => d.time <= Time.time).ToList())
             {
