@@ -113,8 +113,7 @@ public class PlayerController : MonoBehaviour
         generatorEnergyBar.value = manager.generator_energy;
         generatorEnergyBar.maxValue = manager.generatorEnergyMax / 1.1f;
         energyText.text = Mathf.RoundToInt(manager.energy) + "%";
-        string iii = new string('I', Mathf.RoundToInt(manager.energy_usage) + 1);
-        usageText.text = iii;
+        usageText.text = new string('I', Mathf.RoundToInt(manager.energy_usage) + 1);
 
         signalRepairBar.value = repairSignalTimer;
         signalRepairBar.maxValue = manager.repairSignalTime / 1.07f;
