@@ -49,7 +49,7 @@ public class MenuManager : MonoBehaviour
     {
         foreach (string medal in Globals.medals)
         {
-            var obj = (GameObject)Instantiate(medalPrefab, medalsParent.transform);
+            var obj = Instantiate(medalPrefab, medalsParent.transform);
             var img = obj.GetComponent<Image>();
             
             img.sprite = Resources.Load<Sprite>(medal);
